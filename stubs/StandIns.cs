@@ -14,5 +14,5 @@ namespace GALREVAN.Identity._2FA { public interface ITwoFactorAuthenticationProv
 namespace GALREVAN.Identity._2FAGoogleAuthenticator { public class Google2FaProvider : _2FA.ITwoFactorAuthenticationProvider; }
 namespace GALREVAN.Identity._2FAEmail { public class Email2FaProvider : _2FA.ITwoFactorAuthenticationProvider; }
 namespace GALREVAN.Identity._2FASMS { public class Sms2FaProvider : _2FA.ITwoFactorAuthenticationProvider; public class SMSGatewaySetting; }
-namespace Microsoft.Extensions.DependencyInjection { public static class StandIn { public static void AddDetection(this IServiceCollection services) { } public static IApplicationBuilder UseDetection(this IApplicationBuilder app) => app; } }
+namespace Microsoft.Extensions.DependencyInjection { public static class StandIn { public static void AddDetection(this IServiceCollection services) { } public static void UseDetection(this IApplicationBuilder app) { } } }
 namespace Convey { public static class StandIn { public static Builder AddConvey(this IServiceCollection services, string name) => new(); public class Builder { public Builder AddRabbitMq(string name) => this; public void Build() { } } } }

@@ -13,7 +13,7 @@ public class ApiTests(WebApplicationFactory<Startup> factory) : IClassFixture<We
     private readonly HttpClient _client = factory.CreateClient();
 
     private static Task<HttpResponseMessage> Login(HttpClient client, string password, string user = "alice", string app = "ADMIN", bool rememberMe = false) =>
-        client.PostAsJsonAsync("v1/authentication/jwt/login", new LoginModel { Username = user, Password = password, ApplicationCode = app, RememberMe = rememberMe });
+        client.PostAsJsonAsync("v1/authentication/jwt/login", new { username = user, password, applicationCode = app, rememberMe });
 
     private async Task<LoginResponse> SignIn(string app, bool rememberMe = false) =>
         (await (await Login(_client, "Alice@123", app: app, rememberMe: rememberMe)).Content.ReadFromJsonAsync<ResponseObject<LoginResponse>>()).Data;
@@ -21,7 +21,9 @@ public class ApiTests(WebApplicationFactory<Startup> factory) : IClassFixture<We
     [Fact]
     public async Task Swagger_lists_the_routes()
     {
-        Assert.Contains("/v{api-version}/navigations", await _client.GetStringAsync("swagger/v1/swagger.json"));
+        var json = await _client.GetStringAsync("swagger/v1/swagger.json");
+        Assert.Contains("/v{api-version}/navigations", json);
+        Assert.Contains("/v{api-version}/authentication/jwt/login", json);
     }
 
     [Fact]
@@ -39,9 +41,8 @@ public class ApiTests(WebApplicationFactory<Startup> factory) : IClassFixture<We
     public async Task Sign_in_refusals()
     {
         using var ownData = new WebApplicationFactory<Startup>();
-        var client = ownData.CreateClient();
         async Task Expect(int status, string password, string user = "alice", string app = "ADMIN") =>
-            Assert.Equal(status, (int)(await Login(client, password, user, app)).StatusCode);
+            Assert.Equal(status, (int)(await Login(ownData.CreateClient(), password, user, app)).StatusCode);
         await Expect(400, "");
         await Expect(400, "Alice@123", app: "NOPE");
         await Expect(401, "Alice@123", "nobody");

@@ -23,7 +23,7 @@ public class UserService(IdentityData data, AppSettings appSettings, IEnumerable
     {
         var application = data.Applications.Find(a => a.Code == model.ApplicationCode);
         if (string.IsNullOrEmpty(model.Username) || string.IsNullOrEmpty(model.Password) || application == null)
-            return new ResponseError(400, "Username, password and application code are required");
+            return new ResponseError(400, "Username, password and a known application code are required");
         var user = data.Users.Find(u => u.UserName == model.Username);
         if (user?.Password != Convert.ToHexStringLower(SHA256.HashData(Encoding.UTF8.GetBytes(model.Password))))
         {
