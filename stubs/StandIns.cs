@@ -1,4 +1,4 @@
-// Plain stand-ins that do nothing, for what Startup registers and no job uses; the README names them.
+// Plain stand-ins that do nothing, for what Startup registers and no job uses.
 
 namespace GALREVAN.Framework.Cache.Integrations { public static class StandIn { public static void RegisterCacheComponents(this IServiceCollection services, IConfiguration configuration) { } } }
 namespace GALREVAN.EmailService { public static class StandIn { public static void RegisterSmtpEmailComponents(this IServiceCollection services, IConfiguration configuration) { } } }

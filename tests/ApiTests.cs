@@ -55,6 +55,7 @@ public class ApiTests(WebApplicationFactory<Startup> factory) : IClassFixture<We
     public async Task User_model_follows_the_user_collection()
     {
         var login = await SignIn("ADMIN");
+        Assert.Equal("Alice", login.UserModel.FullName);
         UserCollection.Instance.Load([new BaseUserModel(login.UserId, "alice", "Renamed")]);
         Assert.Equal("Renamed", login.UserModel.FullName);
     }

@@ -1,4 +1,4 @@
-// Working replacements for the maker's Hangfire, logging and filter components (not served).
+// Working replacements for the maker's Hangfire and logging parts (not served).
 using Hangfire;
 using Microsoft.AspNetCore.Mvc.Filters;
 
@@ -27,7 +27,7 @@ namespace GALREVAN.Framework.Logging.Business
             return app.Use(async (context, next) =>
             {
                 await next();
-                logger.LogInformation("{Method} {Path} {Status} user {UserId}", context.Request.Method, context.Request.Path, context.Response.StatusCode, context.User.FindFirst("UserId")?.Value);
+                logger.LogInformation("{Method} {Path} {Status} {UserId}", context.Request.Method, context.Request.Path, context.Response.StatusCode, context.User.FindFirst("UserId")?.Value);
             });
         }
     }
