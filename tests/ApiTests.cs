@@ -24,6 +24,7 @@ public class ApiTests(WebApplicationFactory<Startup> factory) : IClassFixture<We
         var json = await _client.GetStringAsync("swagger/v1/swagger.json");
         Assert.Contains("/v{api-version}/navigations", json);
         Assert.Contains("/v{api-version}/authentication/jwt/login", json);
+        Assert.Equal(401, (int)(await _client.GetAsync("hangfire")).StatusCode);
     }
 
     [Fact]

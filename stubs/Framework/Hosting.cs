@@ -10,7 +10,7 @@ namespace GALREVAN.Framework.Hangfire
             services.AddHangfire(c => c.UseInMemoryStorage()).AddHangfireServer();
 
         public static IApplicationBuilder UseNoAuthorizedHangfireDashboard(this IApplicationBuilder app) =>
-            app.UseHangfireDashboard("/hangfire", new DashboardOptions { Authorization = [] });
+            app.UseHangfireDashboard();
     }
 }
 

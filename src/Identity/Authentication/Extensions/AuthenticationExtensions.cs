@@ -5,10 +5,9 @@ namespace GALREVAN.Identity.Authentication.Extensions;
 
 public static class AuthenticationExtensions
 {
-    public static IServiceCollection AddIdentityAuthentication(this IServiceCollection services, IConfiguration configuration)
-    {
-        var key = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(configuration["AppSettings:Secret"]));
-        services.AddAuthentication().AddJwtBearer(o => o.TokenValidationParameters = new() { IssuerSigningKey = key, ValidateIssuer = false, ValidateAudience = false });
-        return services;
-    }
+    public static IServiceCollection AddIdentityAuthentication(this IServiceCollection services, IConfiguration configuration) =>
+        services.AddAuthentication().AddJwtBearer(o => o.TokenValidationParameters = new()
+        {
+            IssuerSigningKey = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(configuration["AppSettings:Secret"])), ValidateIssuer = false, ValidateAudience = false
+        }).Services;
 }
