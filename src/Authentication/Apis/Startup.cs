@@ -141,8 +141,8 @@ public class Startup
         services.AddScoped<ITwoFactorAuthenticationProvider, Email2FaProvider>();
         services.AddScoped<ITwoFactorAuthenticationProvider, Sms2FaProvider>();
 
-        SMSGatewaySetting sMSGatewaySetting = Configuration.GetSection("SMSGateway").Get<SMSGatewaySetting>();
-        services.AddSingleton(typeof(SMSGatewaySetting), sMSGatewaySetting);
+        SMSGatewaySetting smsGatewaySetting = Configuration.GetSection("SMSGateway").Get<SMSGatewaySetting>();
+        services.AddSingleton(typeof(SMSGatewaySetting), smsGatewaySetting);
 
         #endregion
 
