@@ -156,10 +156,10 @@ public class Startup
     }
 
     /// <summary>
-    /// Configures the specified ap.
+    /// Configures the specified app.
     /// </summary>
     /// <param name="userService">The user service.</param>
-    /// <param name="app">The ap.</param>
+    /// <param name="app">The app.</param>
     /// <param name="env">The env.</param>
     /// <param name="contextAccessor">The context accessor.</param>
     public void Configure(IUserService userService, IApplicationBuilder app, IWebHostEnvironment env, IHttpContextAccessor contextAccessor)
