@@ -45,7 +45,7 @@ namespace GALREVAN.Authentication.Apis.Controllers
         {
             // The lambda result is passed to ExecuteFunction, which builds the action result
             // returned to the caller.
-            var result = await ExecuteFunction<IList<NavigationModel>>(async (RequestUser user, Guid? appId) =>
+            return await ExecuteFunction<IList<NavigationModel>>(async (RequestUser user, Guid? appId) =>
             {
                 // Precedence: an explicit parentAppId query value wins, then the appId supplied by
                 // ExecuteFunction, then the application of the signed-in user.
@@ -67,8 +67,6 @@ namespace GALREVAN.Authentication.Apis.Controllers
                 // returned.
                 return await _navigationHanlder.GetByRightCodesAsync(applicationId, rightCodes);
             });
-
-            return result;
         }
     }
 }
