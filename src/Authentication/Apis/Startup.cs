@@ -85,7 +85,7 @@ public class Startup
         var appSettings = appSettingsSection.Get<AppSettings>();
 
         // AppSettings
-        services.Configure<AppSettings>(Configuration.GetSection("AppSettings"));
+        services.Configure<AppSettings>(appSettingsSection);
         services.AddSingleton(typeof(AppSettings), appSettings);
         //Add device detection
         services.AddDetection();
