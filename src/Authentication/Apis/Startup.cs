@@ -126,7 +126,7 @@ public class Startup
         services.AddConvey("app").AddRabbitMq("rabbitmq").Build();
 
         //Tracking partner
-        bool trackingEnable = (Configuration.GetSection("AppSettings:TrackingEnable")?.Get<bool>()) ?? false;
+        bool trackingEnable = Configuration.GetSection("AppSettings:TrackingEnable").Get<bool>();
         if (trackingEnable)
         {
             services.RegisterTrackUserActions();
